@@ -45,6 +45,14 @@ namespace msclr.interop
         }
     }
 
+    internal static class Module1
+    {
+        public static unsafe void abs(void* ptr)
+        {
+            Marshal.FreeHGlobal((IntPtr)ptr);
+        }
+    }
+
     internal class NativePointerHolder : context_node_base, IDisposable
     {
         private unsafe sbyte* _ptr;

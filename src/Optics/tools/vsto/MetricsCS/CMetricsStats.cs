@@ -5,9 +5,18 @@ using System.Text;
 
 namespace Metrics
 {
+    internal struct CMetricsStats
+    {
+    }
+
     internal class ChartTop10Recipients : ChartInfo
     {
         public string m_exportHtml;
+
+        public ChartTop10Recipients(bool enabled, Chart chart, string chartName, TabPage tab, InitChart init, ExcelExport excelExport)
+            : base(enabled, chart, chartName, tab, init, excelExport)
+        {
+        }
 
         public override void SaveChartImage(string path, StringBuilder sbHtml, bool fullImagePath)
         {
