@@ -45,21 +45,13 @@ namespace msclr.interop
         }
     }
 
-    internal static class Module1
-    {
-        public static unsafe void abs(void* ptr)
-        {
-            Marshal.FreeHGlobal((IntPtr)ptr);
-        }
-    }
-
     internal class NativePointerHolder : context_node_base, IDisposable
     {
         private unsafe sbyte* _ptr;
 
         private unsafe void FreePointer()
         {
-            Module1.abs((void*)_ptr);
+            Marshal.FreeHGlobal((IntPtr)_ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -67,7 +59,7 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                Module1.abs((void*)_ptr);
+                Marshal.FreeHGlobal((IntPtr)_ptr);
             }
             else
             {
