@@ -29,7 +29,7 @@ namespace Metrics
 
             if (m_assemblies.TryGetValue(args.Name, out filename) && filename != null)
             {
-                string codebase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToString();
+                string codebase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 return Assembly.LoadFrom(Path.Combine(codebase, filename));
             }
             

@@ -85,8 +85,7 @@ namespace msclr.interop
 
         public unsafe HGlobalString(char** toObject, string fromObject)
         {
-            IntPtr ip = Marshal.StringToHGlobalUni(fromObject);
-            _ip = ip;
+            _ip = Marshal.StringToHGlobalUni(fromObject);
             *toObject = (char*)_ip.ToPointer();
         }
 

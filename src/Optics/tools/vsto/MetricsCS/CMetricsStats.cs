@@ -65,7 +65,6 @@ namespace Metrics
         {
             string filename;
             int index;
-            int tempFile;
                 
             m_chartFileName = string.Format("{0}.{1}", m_chartName, "png");
             index = 1;
@@ -75,8 +74,7 @@ namespace Metrics
             {
                 do
                 {
-                    tempFile = index++;
-                    m_chartFileName = string.Format("{0}_{1}.{2}", m_chartName, tempFile, "png");
+                    m_chartFileName = string.Format("{0}_{1}.{2}", m_chartName, index++, "png");
                     filename = Path.Combine(path, m_chartFileName);
                 }
                 while (File.Exists(filename));
